@@ -120,7 +120,7 @@ public class BackgroundCtrl : MonoBehaviour
             if (FirstBack.activeSelf)
                 if (FirstBack.transform.position.y > 15)
                     FirstBack.SetActive(false);
-            QuadBackInst.BackgroundMove();
+            QuadBackInst.BackgroundMove10();
             HoleReturn();
             HoleMove();
         }
