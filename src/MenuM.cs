@@ -322,8 +322,8 @@ public class MenuM : MonoBehaviour {
 	public void CloudSaveDone(){
 		CloudLoadText.text = "Success.\n저장 성공";
 		CloudSaveTimeImage.SetActive (true);
-		CloudSaveTimeCC = StartCoroutine (CloudSaveTimeC (1000));
 		DataM.Instance.SetCloudTime (System.DateTime.Now);
+		CloudSaveTimeCC = StartCoroutine (CloudSaveTimeC (1000));
 		StopCoroutine ("CloudPopC");
 		StartCoroutine ("CloudPopC");
 	}
