@@ -276,6 +276,29 @@ namespace Tests
         }
 
         [Fact]
+        public void A_protected_value_changed_in_the_prefs_file_quits_the_game_or_reads_as_the_default()
+        {
+            SeedRubies(50);
+            SeedDrill(3, 3);
+            // A cheater edits the file: the obscured values and the checksummed drill type get a digit changed.
+            string file = Environment.GetEnvironmentVariable("DRILL_PREFS");
+            System.IO.File.WriteAllLines(file, System.IO.File.ReadAllLines(file).Select(line =>
+            {
+                var p = line.Split(' ');
+                string key = Text(p[1]), value = Text(p[2]);
+                if (key.StartsWith("OP") || key == "DT") value = (value[0] == '1' ? "2" : "1") + value.Substring(1);
+                return p[0] + " " + p[1] + " " + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(value));
+            }).ToArray());
+            Engine.Reset();
+            Engine.LoadScene("LOGO");
+            Wait(1.2f);
+            Assert.True(Engine.QuitRequested); // DataM's alteration handler quits
+            Assert.Equal(0, GM.Instance.DrillType); // the broken checksum reads as the default
+        }
+
+        static string Text(string base64) { return System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(base64)); }
+
+        [Fact]
         public void ObjectPool_lends_more_keys_than_it_holds()
         {
             EncryptedPlayerPrefs.SetInt("FS", 1);
