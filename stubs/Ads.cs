@@ -112,7 +112,7 @@ namespace EasyMobile
     public enum AdNetwork { AdMob }
     public enum InterstitialAdNetwork { AdMob }
     public enum ConsentStatus { Unknown, Granted, Revoked }
-    public enum BannerAdPosition { Top, Bottom }
+    public enum BannerAdPosition { Bottom }
 
     public class BannerAdSize
     {
@@ -123,7 +123,6 @@ namespace EasyMobile
     public class AdLocation
     {
         public static readonly AdLocation Default = new AdLocation();
-        public override string ToString() { return "Default"; }
     }
 
     public static class RuntimeManager

@@ -68,9 +68,7 @@ namespace CodeStage.AntiCheat.Detectors
 {
     public class ObscuredCheatingDetector
     {
-        // Kept for a tampered ObscuredInt, which this stand-in never sees.
-        internal static Action Detected { get; private set; }
-
-        public static void StartDetection(Action callback) { Detected = callback; }
+        // A tampered ObscuredInt never happens in this stand-in, so the callback is never called.
+        public static void StartDetection(Action callback) { }
     }
 }

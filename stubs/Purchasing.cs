@@ -11,10 +11,10 @@ using UnityEngine.Purchasing.Security;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined, UserCancelled, Unknown }
+    public enum ProductType { Consumable }
+    public enum PurchaseProcessingResult { Complete }
+    public enum InitializationFailureReason { }
+    public enum PurchaseFailureReason { PaymentDeclined }
 
     public static class GooglePlay
     {
@@ -152,7 +152,7 @@ namespace UnityEngine.Purchasing.Security
         public IAPSecurityException(string message) : base(message) { }
     }
 
-    public enum GooglePlayPurchaseState { Purchased, Cancelled, Refunded }
+    public enum GooglePlayPurchaseState { Purchased }
 
     public interface IPurchaseReceipt
     {

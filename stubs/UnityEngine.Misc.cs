@@ -63,7 +63,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
         public static bool HasKey(string key) { return D.ContainsKey(key); }
-        public static void DeleteKey(string key) { D.Remove(key); Save(); }
     }
 
     public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11 }
@@ -105,8 +104,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material mat;
-        public bool enabled = true;
-        public Material material { get { return mat ?? (mat = new Material { name = name + " (Instance)" }); } set { mat = value; } }
+        public Material material { get { return mat ?? (mat = new Material { name = name + " (Instance)" }); } }
     }
     public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
 
@@ -130,9 +128,9 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity, gravityScale = 1;
+        public float gravityScale = 1;
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) { velocity += force * (mode == ForceMode2D.Impulse ? 1 : Time.deltaTime); }
-        public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force) { angularVelocity += torque * (mode == ForceMode2D.Impulse ? 1 : Time.deltaTime); }
+        public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force) { }
     }
 
     public class Collider : Component
@@ -146,40 +144,35 @@ namespace UnityEngine
         internal override Vector3 Half() { var s = transform.localScale; return new Vector3(Math.Abs(s.x * size.x), Math.Abs(s.y * size.y), Math.Abs(s.z * size.z)) / 2; }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera }
     public class Canvas : Behaviour { public RenderMode renderMode; }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
     public static class Input { public static bool GetKeyDown(KeyCode key) { return Engine.keysNow.Contains(key); } }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene { public string name { get; internal set; } }
     public static class SceneManager
     {
         // Deferred to the end of the current frame, as Unity does.
         public static void LoadScene(string sceneName) { Engine.Request(sceneName); }
-        public static Scene GetActiveScene() { return new Scene { name = Engine.SceneName }; }
     }
 }
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public class PersistentCall { public Object Target; public string MethodName; public object Argument; }
 
     public class UnityEvent
     {
-        List<UnityAction> calls = new List<UnityAction>();
         List<PersistentCall> pcalls = new List<PersistentCall>();
         public IReadOnlyList<PersistentCall> PersistentCalls { get { return pcalls; } }
-        public void AddListener(UnityAction call) { calls.Add(call); }
         public void AddPersistentListener(Object target, string methodName, object argument = null)
         {
             pcalls.Add(new PersistentCall { Target = target, MethodName = methodName, Argument = argument });
         }
-        // Persistent (scene-wired) calls first, then the ones added in code.
+        // Persistent (scene-wired) calls.
         public void Invoke()
         {
             foreach (var p in pcalls.ToArray())
@@ -197,12 +190,10 @@ namespace UnityEngine.Events
                 try { m.Invoke(p.Target, args); }
                 catch (TargetInvocationException x) { ExceptionDispatchInfo.Capture(x.InnerException).Throw(); }
             }
-            foreach (var a in calls.ToArray()) a();
         }
         internal UnityEvent Copy(Func<Object, Object> remap)
         {
             var e = (UnityEvent)MemberwiseClone();
-            e.calls = new List<UnityAction>();
             e.pcalls = pcalls.Select(p => new PersistentCall { Target = remap(p.Target), MethodName = p.MethodName, Argument = p.Argument }).ToList();
             return e;
         }

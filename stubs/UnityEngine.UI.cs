@@ -1,5 +1,4 @@
 // Stand-in for Unity's UI (UnityEngine.UI): the widgets the scripts touch; draws nothing.
-using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
 
@@ -10,9 +9,8 @@ namespace UnityEngine.UI
         public Color color = Color.white;
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
     }
-    public class MaskableGraphic : Graphic { }
-    public class Text : MaskableGraphic { public string text = ""; public Font font; }
-    public class Image : MaskableGraphic { public Sprite sprite; }
+    public class Text : Graphic { public string text = ""; public Font font; }
+    public class Image : Graphic { public Sprite sprite; }
 
     public class Button : MonoBehaviour
     {
@@ -29,10 +27,8 @@ namespace UnityEngine.UI
 
     public class Slider : MonoBehaviour
     {
-        float v, min, max = 1;
-        public float minValue { get { return min; } set { min = value; this.value = v; } }
-        public float maxValue { get { return max; } set { max = value; this.value = v; } }
-        public float value { get { return v; } set { v = Mathf.Clamp(value, min, max); } }
+        float v;
+        public float value { get { return v; } set { v = Mathf.Clamp01(value); } }
     }
 
     public class InputField : MonoBehaviour { public string text = ""; }
@@ -41,19 +37,14 @@ namespace UnityEngine.UI
 
     public struct UIVertex
     {
-        public Vector3 position, normal;
-        public Vector4 tangent;
-        public Color color;
-        public Vector2 uv0;
+        public Vector3 position;
     }
 
-    public class VertexHelper : IDisposable
+    public class VertexHelper
     {
         readonly List<UIVertex> verts = new List<UIVertex>();
         public int currentVertCount { get { return verts.Count; } }
         public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = verts[i]; }
-        public void AddVert(UIVertex v) { verts.Add(v); }
-        public void AddVert(Vector3 position, Color color, Vector2 uv0) { verts.Add(new UIVertex { position = position, color = color, uv0 = uv0 }); }
-        public void Dispose() { }
+        public void AddVert(Vector3 position, Color color, Vector2 uv0) { verts.Add(new UIVertex { position = position }); }
     }
 }

@@ -17,10 +17,8 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return Alive(o); }
         public static bool operator ==(Object a, Object b) { bool la = Alive(a), lb = Alive(b); return la && lb ? ReferenceEquals(a, b) : la == lb; }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
         internal Object Copy() { return (Object)MemberwiseClone(); }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, null, position, rotation); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, null, null); }
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
@@ -42,7 +40,6 @@ namespace UnityEngine
         internal Transform tr;
         internal bool self = true, kept, asset;
         public string tag = "Untagged";
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool fresh)
         {
@@ -53,7 +50,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
         public Transform transform { get { return tr; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return self; } }
         public bool activeInHierarchy { get { return self && !asset && (tr.par == null || tr.par.go.activeInHierarchy); } }
         public void SetActive(bool value) { if (self == value) return; self = value; Engine.SyncTree(this); }
@@ -83,12 +79,10 @@ namespace UnityEngine
         internal GameObject go;
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.tr; } }
-        public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
+        public override string name { get { return go.name; } }
+        public string tag { get { return go.tag; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
     }
 
     // Positions are world positions kept per object; a parent does not move its children.
@@ -99,11 +93,7 @@ namespace UnityEngine
         public Vector3 position { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
         public Quaternion rotation { get; set; } = Quaternion.identity;
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Transform parent { get { return par; } set { SetParent(value); } }
         public Transform root { get { return par == null ? this : par.root; } }
-        public int childCount { get { return kids.Count; } }
-        public Transform GetChild(int index) { return kids[index]; }
         public void SetParent(Transform p, bool worldPositionStays = true)
         {
             if (par != null) par.kids.Remove(this);
@@ -146,10 +136,9 @@ namespace UnityEngine
         public static void print(object message) { Debug.Log(message); }
     }
 
-    public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction { internal float s; public WaitForSeconds(float seconds) { s = seconds; } }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class Coroutine : YieldInstruction
+    public sealed class WaitForSeconds { internal float s; public WaitForSeconds(float seconds) { s = seconds; } }
+    public sealed class WaitForEndOfFrame { }
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal string name;
@@ -162,7 +151,6 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get { return (float)Engine.now; } }
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get { return Engine.frames; } }
