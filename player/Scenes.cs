@@ -71,12 +71,15 @@ namespace Player
 
             Table(
                 "-: GM.BtnDig ADM.ShowInterstitialAds MenuM.MenuBtn CheckM.ThisBtn=CheckM.CheckOpen GM.AutoDrillButton=GM.BtnAutoDrill GM.AutoOpenButton=GM.BtnAutoOpen"
-                    + " GM.BtnEventOpen GM.BtnMiniGame GM.ReplayButton!=GM.BtnReplay GM.CriticalText! GM.AutoDrillBuff! GM.AutoOpenBuff!"
+                    + " GM.BtnEventOpen GM.BtnMiniGame GM.ReplayButton!=GM.BtnReplay GM.CriticalText!|LanguageM.MainCritical GM.RoyalZone GM.AutoDrillBuff! GM.AutoOpenBuff!"
                     + " GM.KeyRichBuff! GM.DrillOilBuff! GM.warningImage! GM.ItemCanvas! GM.RoyalItemPanel! GM.RoyalBoxDeleteImage!"
                     + " GM.NewDrillPanel! GM.EventPanel! GM.ExitPanel! GM.TutorialPanel! CheckM.CheckPanel! MenuM.MenuCanvas!",
                 "GM: GM.Boxes!+BoxCtrl+Image+Rigidbody2D+AudioSource=BoxCtrl.ClickBox GM.Pieces!+PieceCtrl+SpriteRenderer+Rigidbody2D",
                 "BackgroundCtrl: BackgroundCtrl.FirstBack+SpriteRenderer BackgroundCtrl.QuadBack+QuadBackCtrl+Renderer BackgroundCtrl.Hole+SpriteRenderer",
                 "GM.warningImage: GM.warningText",
+                "GM.RoyalZone: LanguageM.MainRoyalZone", "GM.ReplayButton: LanguageM.MainReplay",
+                "GM.AutoDrillBuff: LanguageM.MainBuffAutoDrill", "GM.AutoOpenBuff: LanguageM.MainBuffAutoOpen",
+                "GM.KeyRichBuff: LanguageM.MainBuffKeyRich", "GM.DrillOilBuff: LanguageM.MainBuffDrillOil",
                 "GM.ItemCanvas: GM.BtnItemOk GM.FindImage GM.FindText GM.FindNeedText",
                 "GM.RoyalItemPanel: GM.BtnRoyalOk GM.RoyalGetPanel GM.RoyalFailPanel",
                 "GM.RoyalBoxDeleteImage: GM.BtnRoyalBoxDeleteOk GM.BtnRoyalBoxDeleteCancel",
@@ -131,16 +134,17 @@ namespace Player
                 "MGM.MiniMainPanel: MGM.Mini1Button=MGM.Btn_Mini1Start MGM.Mini2Button=MGM.Btn_Mini2Start MGM.Mini3Button=MGM.Btn_Mini3Start"
                     + " MGM.BtnMainGame MGM.Btn_MainGameStart MGM.BtnUp MGM.DrillScrollButton=MGM.BtnDrillScroll MGM.DrillScroll! MGM.DrillScrollHidden!"
                     + " MGM.RANK GPGSM.Btn_ReaderBoardShow GPGSM.Btn_ReaderBoardShowMini1 GPGSM.Btn_ReaderBoardShowMini3 GPGSM.Btn_GoogleLogin",
+                "MGM.DrillScrollButton: MGM.DrillScrollText|LanguageMini.MainDrillSelect",
                 "MGM.DrillScroll: MGM.DrillScrollImage=MGM.BtnDrillScrollImage",
                 "MGM.DrillScrollHidden: MGM.HiddenDrillScrollImage=MGM.BtnHiddenDrillScrollImage",
                 "MGM.MiniGame1: MGM.LeftButton=MGM.Btn_Mini1Left MGM.RightButton=MGM.Btn_Mini1Right MGM.MiniDrill1+BoxCollider"
-                    + " MGM.HurdleItem!+MG1HurdleCtrl+SpriteRenderer+BoxCollider MGM.Mini1GameOver!",
+                    + " MGM.HurdleItem!+MG1HurdleCtrl+SpriteRenderer+BoxCollider MGM.Mini1GameOver! MGM.Mini1SubText!|LanguageMini.Mini1Sub",
                 "MGM.Mini1GameOver: MGM.Btn_Mini1OK MGM.Btn_Mini1Share",
-                "MGM.MiniGame2: MGM.Mini2ClickButton=MGM.Btn_Mini2btn MGM.ItemEffect!+MG2Item+SpriteRenderer+Rigidbody2D MGM.Mini2GameOver!",
+                "MGM.MiniGame2: MGM.Mini2ClickButton=MGM.Btn_Mini2btn MGM.ItemEffect!+MG2Item+SpriteRenderer+Rigidbody2D MGM.Mini2GameOver! MGM.Mini2SubText!|LanguageMini.Mini2Sub",
                 "MGM.Mini2GameOver: MGM.Btn_Mini2OK MGM.Btn_Mini2Share",
-                "MGM.MiniGame3: MGM.Mini3Btn+Outline=MGM.Btn_Mini3_123 MGM.Mini3GameOver!",
+                "MGM.MiniGame3: MGM.Mini3Btn+Outline=MGM.Btn_Mini3_123 MGM.Mini3GameOver! MGM.Mini3SubText!|LanguageMini.Mini3Sub",
                 "MGM.Mini3GameOver: MGM.Btn_Mini3OK MGM.Btn_Mini3Share",
-                "MGM.MainGamePanl: MGM.MyButton=MGM.Btn_MyButton MGM.Btn_BackMove MGM.GameOverPanel! MGM.EnemyObj+Animator MGM.EnemyAniObj+Animator",
+                "MGM.MainGamePanl: MGM.MyButton=MGM.Btn_MyButton MGM.Btn_BackMove MGM.GameOverPanel! MGM.EnemyObj+Animator MGM.EnemyAniObj+Animator MGM.MainSubText!|LanguageMini.MainSub",
                 "MGM.NewDrillPanel: MGM.NewDrillButton=MGM.NewDrillOK");
             ((MGM)comps["MGM"]).MiniDrill1.tag = "MINI1";
             End();
@@ -275,8 +279,8 @@ namespace Player
             return v as GameObject ?? ((Component)v).gameObject;
         }
 
-        // Lines "parent: item item ...". An item is a field "Type.Field[!][+Comp...][=Type.Method[&Type.Method]]"
-        // (! starts hidden; = wires a Button on it, with the index as argument for arrays), or a new button
+        // Lines "parent: item item ...". An item is a field "Type.Field[!][|Type.Field][+Comp...][=Type.Method[&Type.Method]]"
+        // (! starts hidden; | fills a second script's field with the same object; = wires a Button on it, with the index as argument for arrays), or a new button
         // "Type.Method[(args)]" (args "a-b" or "x,y,z").
         static void Table(params string[] lines)
         {
@@ -292,7 +296,8 @@ namespace Player
         {
             var eq = item.Split('=');
             var left = eq[0].Split('+');
-            string r = left[0].TrimEnd('!');
+            var same = left[0].Split('|');
+            string r = same[0].TrimEnd('!');
             int dot = r.IndexOf('.'), paren = r.IndexOf('(');
             var owner = Comp(r.Substring(0, dot));
             if (owner == null) return;
@@ -306,7 +311,12 @@ namespace Player
             }
             var v = f.GetValue(owner);
             if (v == null)
-                f.SetValue(owner, v = Create(owner, f, parent, !left[0].EndsWith("!"), left.Skip(1).Select(Shell.TypeNamed).ToArray()));
+                f.SetValue(owner, v = Create(owner, f, parent, !same[0].EndsWith("!"), left.Skip(1).Select(Shell.TypeNamed).ToArray()));
+            foreach (var s in same.Skip(1))
+            {
+                var other = Comp(s.Substring(0, s.IndexOf('.')));
+                FieldOf(other.GetType(), s.Substring(s.IndexOf('.') + 1)).SetValue(other, v);
+            }
             if (eq.Length < 2) return;
             var arr = v as Array;
             for (int i = 0; i < (arr == null ? 1 : arr.Length); i++)

@@ -511,6 +511,7 @@ public class GM : MonoBehaviour
         PlayerPrefs.Save();
         DrillShow();
         DigLimitCheck();
+        LanguageM.Instance.LanguageInit();
     }
 
     public void BtnDigUp()

@@ -157,12 +157,14 @@ namespace Tests
             {
                 Click("GM.BtnDig");
                 int now = int.Parse(gm.DepthText.text.Split(' ')[0]);
-                if (now - depth == 10) { crit++; Assert.True(gm.CriticalText.gameObject.activeSelf); }
+                if (now - depth == 10) { crit++; Assert.Equal("GM.CriticalText = 크리티컬!!\\n+10M", Run("show GM.CriticalText")); }
                 else { plain++; Assert.Equal(1, now - depth); }
                 depth = now;
                 Wait(0.15f);
             }
             Assert.Equal(-(0.22f * crit + 0.022f * plain), material.mainTextureOffset.y, 4);
+            Wait(0.5f);
+            Assert.EndsWith("(hidden)", Run("show GM.CriticalText"));
         }
 
         [Fact]
@@ -232,6 +234,7 @@ namespace Tests
             Click("GM.BtnAutoDrill");
             Assert.Equal(Color.yellow, gm.AutoDrillButton.GetComponent<Image>().color);
             Assert.True(gm.AutoDrillBuff.activeSelf);
+            Assert.Equal("LanguageM.MainBuffAutoDrill = 자동 드릴", Run("show LanguageM.MainBuffAutoDrill"));
             Wait(2.1f);
             Assert.InRange(int.Parse(gm.DepthText.text.Split(' ')[0]), 3, 4); // every 1/2 s
             Assert.Equal(0, gm.GiftOpenNum);
@@ -246,6 +249,7 @@ namespace Tests
             Wait(1.5f);
             Assert.Equal(depth, gm.DepthText.text);
             Assert.False(gm.AutoDrillBuff.activeSelf);
+            Assert.Equal("LanguageM.MainBuffAutoDrill = 자동 드릴 (hidden)", Run("show LanguageM.MainBuffAutoDrill"));
         }
 
         RoyalBoxCtrl DigForRareBox()
@@ -320,6 +324,7 @@ namespace Tests
             Assert.Equal("필요 수집품이 부족합니다.", gm.warningText.text);
             Click("GM.BtnDrillSelect 0");
             Assert.Equal(0, gm.DrillType);
+            Assert.Equal(DataM.Instance.DrillName[0], LanguageM.Instance.MenuDrillNameReal.text);
             Assert.Equal(0, GM.NowDrillType);
             Click("GM.BtnDrillSelect 9");
             Assert.Equal(0, gm.DrillType); // above the best drill: ignored
@@ -505,6 +510,7 @@ namespace Tests
             Wait(0.1f);
             Assert.Equal(new[] { 0, 0 }, new[] { lang.isKorean, PlayerPrefs.GetInt("LG") });
             Assert.Equal("MENU", lang.MainMenu.text);
+            Assert.Equal("CRITICAL!!\n+10M", GM.Instance.CriticalText.text);
             Click("LanguageM.Translation");
             Click("LanguageM.Translation");
             Wait(0.1f);
@@ -683,6 +689,7 @@ namespace Tests
             var mgm = MGM.Instance;
             Click("MGM.Btn_Mini1Start");
             Assert.Equal(4, Rubies);
+            Assert.Equal("MGM.Mini1SubText = 장애물을 피해\\n최대한 멀리 가세요~!", Run("show MGM.Mini1SubText"));
             Assert.True(mgm.MiniGame1.activeSelf && !mgm.MiniMainPanel.activeSelf);
             Click("MGM.Btn_Mini1Left");
             Wait(0.1f);
@@ -712,6 +719,7 @@ namespace Tests
             var mgm = MGM.Instance;
             Click("MGM.Btn_Mini2Start");
             Assert.Equal(4, Rubies);
+            Assert.Equal("MGM.Mini2SubText = 제한 시간 내에\\n최대한 많이 연타해보세요~!", Run("show MGM.Mini2SubText"));
             Assert.True(Refused("MGM.Btn_Mini2btn")); // 3 s to get ready
             Wait(3.1f);
             for (int i = 0; i < 5; i++) Click("MGM.Btn_Mini2btn");
@@ -738,6 +746,7 @@ namespace Tests
             var mgm = MGM.Instance;
             Click("MGM.Btn_Mini3Start");
             Assert.Equal(4, Rubies);
+            Assert.Equal("MGM.Mini3SubText = 드릴을 찾아주세요~!", Run("show MGM.Mini3SubText"));
             Assert.True(Refused("MGM.Btn_Mini3_123 0"));
             WaitUntil(() => mgm.Mini3Btn[0].enabled, 15, "the shuffle ends");
             Wait(0.2f);
@@ -771,6 +780,7 @@ namespace Tests
             var mgm = MGM.Instance;
             Click("MGM.Btn_MainGameStart");
             Assert.True(mgm.MainGamePanl.activeSelf && !mgm.MiniMainPanel.activeSelf);
+            Assert.Equal("MGM.MainSubText = 상대 드릴보다 더 빠르게\\n땅을 파주세요!", Run("show MGM.MainSubText"));
             Assert.True(Refused("MGM.Btn_MyButton"));
             Wait(3.1f);
             for (int i = 0; i < 50; i++) Click("MGM.Btn_MyButton");
@@ -826,6 +836,7 @@ namespace Tests
             PlayerPrefs.SetInt("HDTM", 1);
             Mini();
             var mgm = MGM.Instance;
+            Assert.Equal("대표 드릴 선택", mgm.DrillScrollText.text);
             Click("MGM.BtnDrillScroll");
             Assert.True(mgm.DrillScroll.activeSelf && mgm.DrillScrollHidden.activeSelf);
             Assert.Equal("닫기", mgm.DrillScrollText.text);
