@@ -280,8 +280,8 @@ namespace Player
         }
 
         // Lines "parent: item item ...". An item is a field "Type.Field[!][|Type.Field][+Comp...][=Type.Method[&Type.Method]]"
-        // (! starts hidden; | fills a second script's field with the same object; = wires a Button on it, with the index as argument for arrays), or a new button
-        // "Type.Method[(args)]" (args "a-b" or "x,y,z").
+        // (! starts hidden; | fills a second script's field with the same object; = wires a Button on it, with the index
+        // as argument for arrays), or a new button "Type.Method[(args)]" (args "a-b" or "x,y,z").
         static void Table(params string[] lines)
         {
             foreach (var line in lines)
