@@ -97,9 +97,6 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        // Test-only switch: when true the store takes payment and hands ProcessPurchase a signed receipt.
-        internal static bool Paid;
-
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             listener.OnInitialized(new Store(listener, builder.products), new Extensions());
@@ -120,16 +117,8 @@ namespace UnityEngine.Purchasing
 
             public void InitiatePurchase(Product product)
             {
-                if (!Paid)
-                {
-                    Console.WriteLine("store: purchase " + product.definition.id + " declined (unpaid)");
-                    listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
-                    return;
-                }
-                Console.WriteLine("store: purchase " + product.definition.id + " paid");
-                product.receipt = CrossPlatformValidator.Sign(GooglePlayTangle.Data(), GooglePlay.Name, Application.identifier,
-                    product.definition.id, Guid.NewGuid().ToString("N"), DateTime.UtcNow.Ticks.ToString());
-                listener.ProcessPurchase(new PurchaseEventArgs(product));
+                Console.WriteLine("store: purchase " + product.definition.id + " declined (unpaid)");
+                listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
             }
         }
     }

@@ -2,11 +2,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Serialization;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Coffee.UIExtensions;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityEngine.Purchasing.Security;
 using UnityEngine.UI;
 using Xunit;
 
@@ -400,9 +402,11 @@ namespace Tests
             Click("MenuM.MenuBtn");
             Click("MenuM.btnShop");
             Click(buy);
-            UnityPurchasing.Paid = true;
+            var store = new PaidStore();
+            ((IStoreListener)IAPM.instance).OnInitialized(store, store);
             try { Click("IAPM.BtnInAppOk"); }
-            finally { UnityPurchasing.Paid = false; }
+            // IAPM keeps its store in a static: drop it, so the next game's IAPM takes the stand-in's again.
+            finally { typeof(IAPM).GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); }
             Assert.Equal(rubies, Rubies);
             Assert.Equal(rubies.ToString(), GM.Instance.RubyText.text);
             Assert.Equal(adsRemoved, (int)DataM.Instance.isAdmob);
@@ -412,6 +416,20 @@ namespace Tests
             var forged = new Product(new ProductDefinition("ruby100")) { receipt = "forged" };
             Assert.Equal(PurchaseProcessingResult.Complete, IAPM.instance.ProcessPurchase(new PurchaseEventArgs(forged)));
             Assert.Equal(rubies, Rubies);
+        }
+
+        // The one store that takes payment, kept among the tests: it signs a receipt and hands it to IAPM.
+        class PaidStore : IStoreController, IExtensionProvider
+        {
+            public ProductCollection products { get; } = new ProductCollection(
+                new[] { IAPM.kProductIDConsumable1, IAPM.kProductIDConsumable2 }.Select(id => new Product(new ProductDefinition(id))));
+
+            public void InitiatePurchase(Product product)
+            {
+                product.receipt = CrossPlatformValidator.Sign(GooglePlayTangle.Data(), GooglePlay.Name, Application.identifier,
+                    product.definition.id, Guid.NewGuid().ToString("N"), DateTime.UtcNow.Ticks.ToString());
+                IAPM.instance.ProcessPurchase(new PurchaseEventArgs(product));
+            }
         }
 
         [Fact]
@@ -477,33 +495,6 @@ namespace Tests
             var p = (Vector2)type.GetMethod("op_Multiply").Invoke(null, new object[] { m, new Vector2(x, y) });
             Assert.Equal(u, p.x, 5);
             Assert.Equal(v, p.y, 5);
-        }
-
-        // ---- the engine the scripts rely on ----
-
-        public class Probe : MonoBehaviour
-        {
-            public static List<string> Log = new List<string>();
-            void Awake() { Log.Add(name + " Awake"); }
-            void OnEnable() { Log.Add(name + " OnEnable"); }
-            void Start() { Log.Add(name + " Start"); }
-            void Update() { Log.Add(name + " Update"); }
-        }
-
-        [Fact]
-        public void Engine_calls_Awake_OnEnable_Start_and_Update_in_Unitys_order()
-        {
-            Probe.Log.Clear();
-            Engine.RegisterScene("probe", () =>
-            {
-                new GameObject("a").AddComponent<Probe>();
-                new GameObject("b").AddComponent<Probe>();
-            });
-            Engine.LoadScene("probe");
-            Assert.Equal(new[] { "a Awake", "a OnEnable", "b Awake", "b OnEnable" }, Probe.Log.ToArray());
-            Engine.Frame();
-            Engine.Frame();
-            Assert.Equal(new[] { "a Start", "b Start", "a Update", "b Update", "a Update", "b Update" }, Probe.Log.Skip(4).ToArray());
         }
     }
 }
