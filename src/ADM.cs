@@ -82,7 +82,10 @@ public class ADM : MonoBehaviour
         #endif
 
         if (interstitial == null)
+        {
             interstitial = new InterstitialAd(adUnitId);
+            interstitial.OnAdClosed += EventInterAdClose; // 닫혔을떄 호출
+        }
 
         AdRequest request = new AdRequest.Builder()
             .AddTestDevice(AdRequest.TestDeviceSimulator)
@@ -90,12 +93,6 @@ public class ADM : MonoBehaviour
             .Build();
 
         interstitial.LoadAd(request);
-
-        if (interstitial.IsLoaded()) // 광고로드가 되었다면
-        {
-            interstitial.OnAdClosed += EventInterAdClose; // 닫혔을떄 호출
-        }
-        
     }
 
     private IEnumerator ShowInter()
@@ -117,6 +114,7 @@ public class ADM : MonoBehaviour
     public void EventInterAdClose(object _sender, System.EventArgs _arg )
     {
         interstitial.Destroy(); // 광고 파괴
+        interstitial = null;
         RequestInterstitial(); // 다시 광고로드
     }
 }

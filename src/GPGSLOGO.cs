@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using CodeStage.AntiCheat.ObscuredTypes;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
@@ -96,7 +97,7 @@ public class GPGSLOGO : MonoBehaviour
             yield return new WaitForSeconds(2);
         }
 
-        if (c >= 5)
+        if (!CheckLogin())
         {
             MenuM.Instance.CloudSaveFail();
         }
@@ -133,7 +134,7 @@ public class GPGSLOGO : MonoBehaviour
     {
         if (_status == SavedGameRequestStatus.Success)
         {
-            byte[] _savedata = Encoding.UTF8.GetBytes(string.Format(saveData));
+            byte[] _savedata = Encoding.UTF8.GetBytes(saveData);
             SaveGame(_data, _savedata, DateTime.Now.TimeOfDay);
         }
         else
@@ -173,10 +174,19 @@ public class GPGSLOGO : MonoBehaviour
     {
         onLoading = true;
         MenuM.Instance.CloudLogin();
-        while (!CheckLogin())
+        var c = 0;
+        while (!CheckLogin() && c < 5)
         {
             Login();
+            c++;
             yield return new WaitForSeconds(2);
+        }
+
+        if (!CheckLogin())
+        {
+            onLoading = false;
+            MenuM.Instance.CloudNoData();
+            yield break;
         }
 
         var _id = Social.localUser.id;
@@ -241,7 +251,7 @@ public class GPGSLOGO : MonoBehaviour
         saveData += GM.Instance.isReview + "~~~";
         saveData += GM.Instance.GiftOpenNum + "~~~";
         saveData += GM.Instance.ItemRoyalOpenNum + "~~~";
-        saveData += GM.Instance.AutoDrillSpeed + "~~~";
+        saveData += GM.Instance.AutoDrillSpeed.ToString(CultureInfo.InvariantCulture) + "~~~";
         saveData += GM.Instance.HasBoxPiece + "~~~";
         saveData += GM.Instance.BoxDigNum;
         saveData += "~~~" + PlayerPrefs.GetString("ITEMSAVE");
@@ -264,7 +274,7 @@ public class GPGSLOGO : MonoBehaviour
         saveData += "~~~" + PlayerPrefs.GetInt("IRGNQ", 10);
         saveData += "~~~" + PlayerPrefs.GetInt("LG", 1);
         saveData += "~~~" + PlayerPrefs.GetInt("STAGE", 1);
-        saveData += "~~~" + PlayerPrefs.GetFloat("MYPOWER", 0.5f);
+        saveData += "~~~" + PlayerPrefs.GetFloat("MYPOWER", 0.5f).ToString(CultureInfo.InvariantCulture);
         saveData += "~~~" + PlayerPrefs.GetInt("HDTM", -1);
         saveData += "~~~" + PlayerPrefs.GetInt("MD", 0);
         saveData += "~~~" + PlayerPrefs.GetInt("MNBS1", 0);
@@ -287,7 +297,7 @@ public class GPGSLOGO : MonoBehaviour
         GM.Instance.isReview = int.Parse(data[8]);
         GM.Instance.GiftOpenNum = int.Parse(data[9]);
         GM.Instance.ItemRoyalOpenNum = int.Parse(data[10]);
-        GM.Instance.AutoDrillSpeed = float.Parse(data[11]);
+        GM.Instance.AutoDrillSpeed = float.Parse(data[11].Replace(',', '.'), CultureInfo.InvariantCulture);
         GM.Instance.HasBoxPiece = int.Parse(data[12]);
         GM.Instance.BoxDigNum = int.Parse(data[13]);
         EncryptedPlayerPrefs.SetInt("FS", 1);
@@ -348,7 +358,7 @@ public class GPGSLOGO : MonoBehaviour
         PlayerPrefs.Save();
         PlayerPrefs.SetInt("STAGE", int.Parse(data[33]));
         PlayerPrefs.Save();
-        PlayerPrefs.SetFloat("MYPOWER", float.Parse(data[34]));
+        PlayerPrefs.SetFloat("MYPOWER", float.Parse(data[34].Replace(',', '.'), CultureInfo.InvariantCulture));
         PlayerPrefs.Save();
         PlayerPrefs.SetInt("HDTM", int.Parse(data[35]));
         PlayerPrefs.Save();

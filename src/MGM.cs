@@ -1189,6 +1189,7 @@ public class MGM : MonoBehaviour
     private IEnumerator TimeDown()
     {
         Time = 30;
+        Mini2TimeText.text = Time.ToString();
         Mini2ClickButton.enabled = false;
         Mini2SubText.gameObject.SetActive(true);
         yield return new WaitForSeconds(3);

@@ -38,9 +38,10 @@ public class PieceCtrl : MonoBehaviour
     {
         transform.localScale = new Vector3(0, 0, 0);
         transform.DOScale(0.8f, 0.3f);
-        // Velocity is cleared first so a reused piece does not keep speed from its previous flight
-        // before the new impulse.
+        // Velocity and spin are cleared first so a reused piece does not keep speed or spin from its
+        // previous flight before the new impulse.
         rb.velocity = Vector3.zero;
+        rb.angularVelocity = 0;
         rb.AddForce(new Vector3 (BoxX, BoxY, 0) * 7.0f, ForceMode2D.Impulse); 
         rb.AddTorque(R, ForceMode2D.Impulse);
 

@@ -128,6 +128,7 @@ public class QuestM : MonoBehaviour
 
     public void Btn_FirstItemQuest()
     {
+        if (PlayerPrefs.GetInt("FIQ", 0) != 1) return; // only a reached, unclaimed quest pays
         QuestRuby(5);
         // State 2 is saved so the button comes back disabled after a restart.
         PlayerPrefs.SetInt ("FIQ", 2); PlayerPrefs.Save(); 
@@ -138,6 +139,7 @@ public class QuestM : MonoBehaviour
 
     public void Btn_FirstDrillQuest()
     {
+        if (PlayerPrefs.GetInt("FDQ", 0) != 1) return;
         QuestRuby(5);
         PlayerPrefs.SetInt ("FDQ", 2); PlayerPrefs.Save(); 
 

@@ -91,11 +91,13 @@ namespace GoogleMobileAds.Api
     {
         readonly AdSlot slot = new AdSlot("interstitial");
         readonly string adUnitId;
+        bool destroyed;
         public event EventHandler<EventArgs> OnAdClosed;
 
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
-        public void LoadAd(AdRequest request) { slot.Load(adUnitId); }
+        // A destroyed ad, as in the SDK, loads nothing again.
+        public void LoadAd(AdRequest request) { if (!destroyed) slot.Load(adUnitId); }
         public bool IsLoaded() { return slot.IsLoaded(); }
 
         public void Show()
@@ -103,7 +105,7 @@ namespace GoogleMobileAds.Api
             if (slot.TakeShown()) AdSlot.Raise(OnAdClosed, this, EventArgs.Empty);
         }
 
-        public void Destroy() { Console.WriteLine("ad: interstitial destroyed"); }
+        public void Destroy() { destroyed = true; Console.WriteLine("ad: interstitial destroyed"); }
     }
 }
 

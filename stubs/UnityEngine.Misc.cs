@@ -128,9 +128,10 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
+        public float angularVelocity;
         public float gravityScale = 1;
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) { velocity += force * (mode == ForceMode2D.Impulse ? 1 : Time.deltaTime); }
-        public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force) { }
+        public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force) { angularVelocity += torque * (mode == ForceMode2D.Impulse ? 1 : Time.deltaTime); }
     }
 
     public class Collider : Component

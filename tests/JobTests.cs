@@ -51,9 +51,13 @@ namespace Tests
             Wait(1.2f);
             Assert.Equal(removed == 0, Out.ToString().Contains("ad: banner shown Bottom"));
             int shown = Count("ad: interstitial shown");
-            Click("ADM.ShowInterstitialAds");
-            Wait(0.1f);
-            Assert.Equal(shown + 1 - removed, Count("ad: interstitial shown"));
+            for (int i = 1; i <= 2; i++) // a closed ad is destroyed and a new one loads for the next show
+            {
+                Click("ADM.ShowInterstitialAds");
+                Wait(0.1f);
+                Assert.Equal(shown + i * (1 - removed), Count("ad: interstitial shown"));
+                Assert.Equal(i * (1 - removed), Count("ad: interstitial destroyed"));
+            }
         }
 
         int Count(string s) { return Out.ToString().Split('\n').Count(l => l.Contains(s)); }
@@ -390,6 +394,16 @@ namespace Tests
         public void J11_Quests_pay_rubies_1_2_s_after_the_claim()
         {
             SeedRubies(0);
+            Game(); // a new game: neither first-time quest is reached
+            Click("MenuM.MenuBtn");
+            Click("MenuM.btnQuest");
+            Click("QuestM.Btn_FirstItemQuest");
+            Click("QuestM.Btn_FirstDrillQuest");
+            Wait(1.3f);
+            Assert.Equal(0, Rubies);
+            Assert.Equal(0, PlayerPrefs.GetInt("FIQ"));
+            Assert.Equal(0, PlayerPrefs.GetInt("FDQ"));
+            Engine.Reset();
             EncryptedPlayerPrefs.SetInt("FS", 1); // first item found
             SeedDrill(1);    // first drill upgrade done
             SeedItems(Range(10));
@@ -548,6 +562,17 @@ namespace Tests
             Click("MenuM.btnSetting");
             Click("MenuM.BtnSetting_Cloud");
             Assert.True(menu.CloudImage.activeSelf);
+            Social.Active = new Declined(); // the user does not sign in: the load gives up after 5 tries
+            try
+            {
+                Click("MenuM.BtnCloudLoad");
+                Click("MenuM.BtnCloudLoadOk");
+                Wait(10.1f);
+            }
+            finally { GooglePlayGames.PlayGamesPlatform.Activate(); }
+            Assert.Equal("Fail\n로드 실패.", menu.CloudLoadText.text);
+            Assert.False(GPGSLOGO.Instance.onLoading);
+            Wait(3.1f);
             Click("MenuM.BtnCloudLoad");
             Assert.Equal("데이터 로딩이 완료되면 게임이 종료됩니다. 재시작해주세요.", menu.CloudLoadText.text);
             Click("MenuM.BtnCloudLoadOk");
@@ -578,6 +603,17 @@ namespace Tests
             Assert.True(Refused("MenuM.BtnCloudSave"));
             Click("MenuM.BtnCloudImageClose");
             Assert.False(MenuM.Instance.CloudImage.activeSelf);
+        }
+
+        class Declined : UnityEngine.SocialPlatforms.ISocialPlatform, UnityEngine.SocialPlatforms.ILocalUser
+        {
+            public UnityEngine.SocialPlatforms.ILocalUser localUser { get { return this; } }
+            public string id { get { return ""; } }
+            public string userName { get { return ""; } }
+            public bool authenticated { get { return false; } }
+            public void Authenticate(Action<bool> callback) { callback(false); }
+            public void ReportScore(long score, string board, Action<bool> callback) { callback(false); }
+            public void ShowLeaderboardUI() { }
         }
 
         [Fact]
