@@ -146,7 +146,7 @@ public class BoxCtrl : MonoBehaviour {
                         DataM.Instance.isGameFirst = 1;
                         GM.Instance.FindNeedText.gameObject.SetActive(true);
                         EncryptedPlayerPrefs.SetInt("FS", 1);
-                        QuestM.Instance.FirstItemQussSuccess();
+                        QuestM.Instance.FirstItemQuestSuccess();
                         GM.Instance.FirstDrillFun();
                     }
 

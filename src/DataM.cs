@@ -1031,7 +1031,7 @@ public class DataM : MonoBehaviour
         }
         Get_ItemRoyalSave();
         ItemRoyalColor();
-        HasHasItemRoyalInit();
+        HasItemRoyalInit();
 
         Get_GMTimeData();
 
@@ -1236,7 +1236,7 @@ public class DataM : MonoBehaviour
         
         Set_ItemRoyalSave();
         ItemRoyalColor();
-       HasHasItemRoyalInit();
+       HasItemRoyalInit();
     }
 
     public void GetItemRoyalRange(int n)
@@ -1250,7 +1250,7 @@ public class DataM : MonoBehaviour
 
 
 
-        public void HasHasItemRoyalInit()
+        public void HasItemRoyalInit()
         {
             
             HasItemRoyal = 0;

@@ -482,7 +482,7 @@ public class GM : MonoBehaviour
 
         if (DrillTypeMax == 1)
         {
-            QuestM.Instance.FirstDrillQussSuccess();
+            QuestM.Instance.FirstDrillQuestSuccess();
             TutorialPanel[2].SetActive(true);
         }
 

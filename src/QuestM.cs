@@ -147,13 +147,13 @@ public class QuestM : MonoBehaviour
         FirstDrillQuestButton.enabled = false;
     }
 
-    public void FirstItemQussSuccess()
+    public void FirstItemQuestSuccess()
     {
         PlayerPrefs.SetInt ("FIQ", 1); PlayerPrefs.Save(); 
         FirstItemQuestButton.GetComponent<Image>().color = Color.white;
     }
 
-    public void FirstDrillQussSuccess()
+    public void FirstDrillQuestSuccess()
     {
         PlayerPrefs.SetInt ("FDQ", 1); PlayerPrefs.Save(); 
         FirstDrillQuestButton.GetComponent<Image>().color = Color.white;
