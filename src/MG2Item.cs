@@ -44,13 +44,13 @@ public class MG2Item : MonoBehaviour {
 		gameObject.SetActive (false);
 	}
 	public void SpriteRangeInit(){
-		int a = MGM.Instance.MainDrill;
-		if (a >= DataM.Instance.DrillNum) {
-			a = DataM.Instance.DrillNum - 1;
+		int drillType = MGM.Instance.MainDrill;
+		if (drillType >= DataM.Instance.DrillNum) {
+			drillType = DataM.Instance.DrillNum - 1;
 		}
-		itemRange = (a + 1) * 5;
-		if (a == DataM.Instance.DrillNum - 1) {
-			itemRange = a * 5;
+		itemRange = (drillType + 1) * 5;
+		if (drillType == DataM.Instance.DrillNum - 1) {
+			itemRange = drillType * 5;
 		}
 	}
 }

@@ -116,16 +116,16 @@ public class MGM : MonoBehaviour
         NeedUpItemIdxList[5] = NeedUpItemIdxList5;
         NeedUpItemIdxList[6] = NeedUpItemIdxList6;
         NeedUpItemIdxList[7] = NeedUpItemIdxList7;
-        int a = 0;
+        int isNeedUpItemInit = 0;
         for (int i = 0; i < 8; i++)
         {
             if (NeedUpItemIdxList[i] < 0)
             {
                 NeedUpItemImageInit();
-                a = 1;
+                isNeedUpItemInit = 1;
             }
         }
-        if (a == 0)
+        if (isNeedUpItemInit == 0)
         {
             NeedUpItemImageGet();
         }
@@ -312,7 +312,7 @@ public class MGM : MonoBehaviour
 
         while (true)
         {
-            yield return WSmn;
+            yield return WS04;
             EnemyDigN++;
             EnemySlider.value = (EnemyDigN * Power) / Range;
             DrillMoveByEnemy();
@@ -493,7 +493,7 @@ public class MGM : MonoBehaviour
         NewDrillText.text = "??????";
         if (LanguageM.Instance.isKorean == 1)
         {
-            NewDrillStageText.text = ((HiddenDrillTypeMax + 1) * 50) + "층 돌파! 지하 드릴!"; ;
+            NewDrillStageText.text = ((HiddenDrillTypeMax + 1) * 50) + "층 돌파! 지하 드릴!";
         }
         else
         {
@@ -579,7 +579,7 @@ public class MGM : MonoBehaviour
     {
         while (true)
         {
-            yield return WS01;
+            yield return WS02;
             EnemyHoleMove();
         }
     }
@@ -1537,9 +1537,9 @@ public class MGM : MonoBehaviour
     public Image warningImage;
     public Text warningText;
     private Coroutine WarningC;
-    WaitForSeconds WSmn = new WaitForSeconds(0.4f);
-    WaitForSeconds WS01 = new WaitForSeconds(0.2f);
-    WaitForSeconds WS05 = new WaitForSeconds(0.6f);
+    WaitForSeconds WS04 = new WaitForSeconds(0.4f);
+    WaitForSeconds WS02 = new WaitForSeconds(0.2f);
+    WaitForSeconds WS06 = new WaitForSeconds(0.6f);
 
     public void WarningText(string str)
     {
@@ -1554,7 +1554,7 @@ public class MGM : MonoBehaviour
 
     private IEnumerator WarningTextC()
     {
-        yield return WS05;
+        yield return WS06;
         warningImage.gameObject.SetActive(false);
     }
 
@@ -1593,10 +1593,10 @@ public class MGM : MonoBehaviour
 
     public void Get_time()
     {
-        var enString = PlayerPrefs.GetString("DATATIME");
-        if (!string.IsNullOrEmpty(enString))
+        var data = PlayerPrefs.GetString("DATATIME");
+        if (!string.IsNullOrEmpty(data))
         {
-            string[] parts = enString.Split(',');
+            string[] parts = data.Split(',');
             long t1, t2, t3;
             if (parts.Length == 3
                 && long.TryParse(parts[0], out t1)
