@@ -73,7 +73,7 @@ public class CheckM : MonoBehaviour
     public void CheckOpen()
     {
         // The ruby itself is credited 1.2 s later by rubyC.
-        GameObject go = Instantiate(RubyObj, new Vector3(0, 2.5f, 0), Quaternion.identity);
+        Instantiate(RubyObj, new Vector3(0, 2.5f, 0), Quaternion.identity);
         StartCoroutine(rubyC());
         // The claim time is saved before the cooldown starts so it survives a restart.
         DT.Time = DateTime.Now;

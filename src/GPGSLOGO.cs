@@ -216,8 +216,7 @@ public class GPGSLOGO : MonoBehaviour
     {
         if (_status == SavedGameRequestStatus.Success)
         {
-            var resultString = Encoding.Default.GetString(_byte);
-            saveData = resultString;
+            saveData = Encoding.Default.GetString(_byte);
             SetData();
         }
         else

@@ -51,7 +51,7 @@ public class LOGOAD : MonoBehaviour
         //광고 동의 받기 ===============================================
         Advertising.GrantDataPrivacyConsent(AdNetwork.AdMob);
         Advertising.RevokeDataPrivacyConsent(AdNetwork.AdMob);
-        ConsentStatus isConsent = Advertising.GetDataPrivacyConsent(AdNetwork.AdMob);
+        Advertising.GetDataPrivacyConsent(AdNetwork.AdMob);
 
         ////=============================================================
 
@@ -88,9 +88,6 @@ public class LOGOAD : MonoBehaviour
 
     private void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
-        
         GM.Instance.RW_admob();
     }
 

@@ -41,7 +41,7 @@ public class LOGOADinterstitial : MonoBehaviour
         //광고 동의 받기 ===============================================
         Advertising.GrantDataPrivacyConsent(AdNetwork.AdMob);
         Advertising.RevokeDataPrivacyConsent(AdNetwork.AdMob);
-        ConsentStatus isConsent = Advertising.GetDataPrivacyConsent(AdNetwork.AdMob);
+        Advertising.GetDataPrivacyConsent(AdNetwork.AdMob);
 
         //=============================================================
 
@@ -70,9 +70,7 @@ public class LOGOADinterstitial : MonoBehaviour
     public void ShowInterstitial()
     {
 
-        bool useAdmob = Advertising.IsInterstitialAdReady();
-
-        if (useAdmob)
+        if (Advertising.IsInterstitialAdReady())
         {
                 Advertising.ShowInterstitialAd();
         }

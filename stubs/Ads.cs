@@ -18,8 +18,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type { get; set; }
-        public double Amount { get; set; }
     }
 
     // Loads like an SDK: an ad asked for in one frame is ready from the next frame on.
@@ -82,7 +80,7 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             if (!slot.TakeShown()) return;
-            AdSlot.Raise(OnAdRewarded, this, new Reward { Type = "reward", Amount = 1 });
+            AdSlot.Raise(OnAdRewarded, this, new Reward());
             AdSlot.Raise(OnAdClosed, this, EventArgs.Empty);
         }
     }
