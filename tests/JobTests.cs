@@ -1,4 +1,4 @@
-// One test a job (J1-J28 of SCOPE.md), through the player's scenes, its buttons and the simulated loop.
+// One test a job, through the player's scenes, its buttons and the simulated loop.
 using System;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -17,7 +17,7 @@ namespace Tests
         [InlineData(1, "드릴 키우기")]
         [InlineData(0, "Drill Evolution")]
         [InlineData(2, "эволюция бура")]
-        public void J01_Logo_writes_the_saved_language_then_loads_the_game(int lg, string title)
+        public void Logo_writes_the_saved_language_then_loads_the_game(int lg, string title)
         {
             PlayerPrefs.SetInt("LG", lg);
             Engine.LoadScene("LOGO");
@@ -37,7 +37,7 @@ namespace Tests
         [Theory]
         [InlineData(0)]
         [InlineData(1)]
-        public void J02_Ads_start_at_the_logo_and_the_banner_shows_unless_removed(int removed)
+        public void Ads_start_at_the_logo_and_the_banner_shows_unless_removed(int removed)
         {
             ObscuredPrefs.SetInt("ADAT", removed);
             Engine.LoadScene("LOGO");
@@ -63,7 +63,7 @@ namespace Tests
         int Count(string s) { return Out.ToString().Split('\n').Count(l => l.Contains(s)); }
 
         [Fact]
-        public void J03_Sign_in_at_the_logo_shows_device_and_user()
+        public void Sign_in_at_the_logo_shows_device_and_user()
         {
             Engine.LoadScene("LOGO");
             Engine.Frame();
@@ -74,7 +74,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J04_A_saved_game_is_restored_at_start()
+        public void A_saved_game_is_restored_at_start()
         {
             SeedRubies(40);
             SeedDrill(5, 3);
@@ -121,7 +121,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J05_Digging_goes_down_to_the_drill_limit_until_replay()
+        public void Digging_goes_down_to_the_drill_limit_until_replay()
         {
             EncryptedPlayerPrefs.SetInt("RBR", 1000); // a high dig level: every dig finds a box
             Game();
@@ -148,7 +148,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J05_A_critical_dig_goes_10_m_and_scrolls_ten_steps()
+        public void A_critical_dig_goes_10_m_and_scrolls_ten_steps()
         {
             SeedRoyal(58, Enumerable.Repeat(true, 58).ToArray(), 10); // 58 rare items: 58 % critical
             SeedDrill(2, 2);
@@ -172,7 +172,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J06_Opening_boxes_spends_keys_for_items_owned_items_or_three_keys()
+        public void Opening_boxes_spends_keys_for_items_owned_items_or_three_keys()
         {
             EncryptedPlayerPrefs.SetInt("FS", 1);
             EncryptedPlayerPrefs.SetInt("RBR", 1000);
@@ -227,7 +227,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J07_Auto_drill_digs_by_itself_and_auto_open_opens_boxes()
+        public void Auto_drill_digs_by_itself_and_auto_open_opens_boxes()
         {
             EncryptedPlayerPrefs.SetInt("FS", 1);
             EncryptedPlayerPrefs.SetFloat("ADS", 2f);
@@ -268,7 +268,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J08_A_rare_box_takes_one_rare_key_and_without_one_offers_deletion()
+        public void A_rare_box_takes_one_rare_key_and_without_one_offers_deletion()
         {
             EncryptedPlayerPrefs.SetInt("FS", 1);
             SeedDrill(17, 17); // Shield Drill: the rare zone
@@ -303,7 +303,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J09_Drills_grow_by_rubies_or_items_and_dig_and_auto_levels_rise()
+        public void Drills_grow_by_rubies_or_items_and_dig_and_auto_levels_rise()
         {
             SeedRubies(100);
             EncryptedPlayerPrefs.SetInt("FS", 1);
@@ -348,7 +348,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J10_The_menu_opens_its_panels_and_shows_owned_items_only()
+        public void The_menu_opens_its_panels_and_shows_owned_items_only()
         {
             EncryptedPlayerPrefs.SetInt("FS", 1);
             SeedItems(3);
@@ -391,7 +391,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J11_Quests_pay_rubies_1_2_s_after_the_claim()
+        public void Quests_pay_rubies_1_2_s_after_the_claim()
         {
             SeedRubies(0);
             Game(); // a new game: neither first-time quest is reached
@@ -438,7 +438,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J12_The_shop_pays_rewarded_ads_exchanges_and_declines_unpaid_purchases()
+        public void The_shop_pays_rewarded_ads_exchanges_and_declines_unpaid_purchases()
         {
             SeedRubies(100);
             EncryptedPlayerPrefs.SetInt("FS", 1);
@@ -496,7 +496,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J13_Settings_switch_sound_background_music_language_and_open_links()
+        public void Settings_switch_sound_background_music_language_and_open_links()
         {
             Game();
             var menu = MenuM.Instance;
@@ -554,7 +554,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J14_Cloud_save_then_load_restores_the_saved_game_after_a_restart()
+        public void Cloud_save_then_load_restores_the_saved_game_after_a_restart()
         {
             Game();
             var menu = MenuM.Instance;
@@ -617,7 +617,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J15_The_free_ruby_pays_1_2_s_later_and_rests_700_s_also_after_a_restart()
+        public void The_free_ruby_pays_1_2_s_later_and_rests_700_s_also_after_a_restart()
         {
             Game();
             var check = UnityEngine.Object.FindObjectsOfType<CheckM>(false)[0];
@@ -638,7 +638,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J16_Each_event_pays_100_rubies_once()
+        public void Each_event_pays_100_rubies_once()
         {
             Game();
             Click("GM.BtnEventOpen");
@@ -655,7 +655,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J17_Escape_asks_before_quitting()
+        public void Escape_asks_before_quitting()
         {
             Game();
             Run("key Escape");
@@ -670,7 +670,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J18_The_mini_scene_and_back_keep_one_data_manager()
+        public void The_mini_scene_and_back_keep_one_data_manager()
         {
             SeedRubies(12);
             Game();
@@ -690,7 +690,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J19_The_lobby_shows_rubies_drill_need_items_cooldowns_floor_and_power()
+        public void The_lobby_shows_rubies_drill_need_items_cooldowns_floor_and_power()
         {
             SeedRubies(7);
             SeedDrill(5);
@@ -718,7 +718,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J20_Mini_game_1_scores_passing_hurdles_until_one_hits_the_drill()
+        public void Mini_game_1_scores_passing_hurdles_until_one_hits_the_drill()
         {
             SeedRubies(5);
             Mini();
@@ -748,7 +748,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J21_Mini_game_2_counts_taps_for_30_s()
+        public void Mini_game_2_counts_taps_for_30_s()
         {
             SeedRubies(5);
             Mini();
@@ -775,7 +775,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J22_Mini_game_3_goes_on_after_a_find_and_ends_on_a_miss()
+        public void Mini_game_3_goes_on_after_a_find_and_ends_on_a_miss()
         {
             SeedRubies(5);
             Mini();
@@ -807,7 +807,7 @@ namespace Tests
         static int Cup(MGM mgm) { return (int)Math.Round(mgm.HeadImage[1].transform.position.x / 1.6f) + 1; }
 
         [Fact]
-        public void J23_The_dungeon_race_is_won_by_tapping_faster_than_the_enemy()
+        public void The_dungeon_race_is_won_by_tapping_faster_than_the_enemy()
         {
             SeedRubies(0);
             SeedDrill(39);
@@ -841,7 +841,7 @@ namespace Tests
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public void J24_Power_up_spends_the_8_need_items_and_10_rubies(bool owned)
+        public void Power_up_spends_the_8_need_items_and_10_rubies(bool owned)
         {
             SeedRubies(10);
             SeedDrill(5);
@@ -866,7 +866,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J25_The_lobby_drill_is_chosen_among_owned_and_hidden_drills()
+        public void The_lobby_drill_is_chosen_among_owned_and_hidden_drills()
         {
             SeedDrill(5);
             PlayerPrefs.SetInt("HDTM", 1);
@@ -892,7 +892,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J26_Rankings_show_the_boards_and_sign_in_reports_the_floor()
+        public void Rankings_show_the_boards_and_sign_in_reports_the_floor()
         {
             PlayerPrefs.SetInt("STAGE", 4);
             Mini();
@@ -914,7 +914,7 @@ namespace Tests
         [InlineData(new[] { 1f, 0.5f, 0f }, 32767f)]        // 255 + (127 << 8)
         [InlineData(new[] { 0f, 1f }, 16773120f)]           // 4095 << 12
         [InlineData(new[] { 0.5f, 2f }, 16775167f)]         // 2047 + (4095 << 12)
-        public void J27_Packer_packs_channels_into_one_float(float[] v, float packed)
+        public void Packer_packs_channels_into_one_float(float[] v, float packed)
         {
             if (v.Length == 4)
             {
@@ -926,7 +926,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J28_The_effect_demo_scene_sets_time_opens_captures_and_closes_its_dialog()
+        public void The_effect_demo_scene_sets_time_opens_captures_and_closes_its_dialog()
         {
             Engine.LoadScene("UIEffect_Demo");
             Engine.Frame();
