@@ -64,10 +64,6 @@ public class GPGSLOGO : MonoBehaviour
             {
                 GPGStest.text = Social.localUser.userName;
             }
-
-            else
-            {
-            }
         });
     }
 

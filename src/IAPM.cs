@@ -53,7 +53,6 @@ public class IAPM : MonoBehaviour, IStoreListener
     {
         if (InAppType == 0) BuyProductID(kProductIDConsumable1);
         else if (InAppType == 1) BuyProductID(kProductIDConsumable2);
-        else { }
         InAppInfo.SetActive(false);
     }
     public void BtnInAppCl()
@@ -88,12 +87,6 @@ public class IAPM : MonoBehaviour, IStoreListener
             {
                 m_StoreController.InitiatePurchase(product);
             }
-            else
-            {
-            }
-        }
-        else
-        {
         }
     }
 
@@ -165,9 +158,6 @@ public class IAPM : MonoBehaviour, IStoreListener
             {
             GM.Instance.RubyUpdata(1300);
                 DataM.Instance.IsAdmobRemove();
-            }
-            else
-            {
             }
         }
         return PurchaseProcessingResult.Complete;
