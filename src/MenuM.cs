@@ -38,7 +38,7 @@ public class MenuM : MonoBehaviour {
 
 	public Image CouponImage;
 	public InputField CouponInputField;
-	private string GetCoupen;
+	private string GetCoupon;
 	public GameObject RubyObj;
 	private float x;
 	private float y;
@@ -239,18 +239,18 @@ public class MenuM : MonoBehaviour {
 		CouponImage.gameObject.SetActive (true);
 	}
 	public void btnCouponOk(){
-		GetCoupen = CouponInputField.text;
-		if (GetCoupen.Equals ("drilldrill") && DataM.Instance.isCoupon_drilldrill == 0) {
+		GetCoupon = CouponInputField.text;
+		if (GetCoupon.Equals ("drilldrill") && DataM.Instance.isCoupon_drilldrill == 0) {
 			EncryptedPlayerPrefs.SetInt ("CP1", 1);
 			DataM.Instance.isCoupon_drilldrill = 1;
 			StartCoroutine (CouponRuby100 ());
 			CouponImage.gameObject.SetActive (false);
-		} else if (GetCoupen.Equals ("indies777") && DataM.Instance.isCoupon_indies777 == 0) {
+		} else if (GetCoupon.Equals ("indies777") && DataM.Instance.isCoupon_indies777 == 0) {
 			EncryptedPlayerPrefs.SetInt ("CP2", 1);
 			DataM.Instance.isCoupon_indies777 = 1;
 			StartCoroutine (CouponRuby100 ());
 			CouponImage.gameObject.SetActive (false);
-		} else if (GetCoupen.Equals ("newschool") && DataM.Instance.isCoupon_newSchool == 0) {
+		} else if (GetCoupon.Equals ("newschool") && DataM.Instance.isCoupon_newSchool == 0) {
 			PlayerPrefs.SetInt ("CP3", 1);
 			PlayerPrefs.Save ();
 			DataM.Instance.isCoupon_newSchool = 1;
